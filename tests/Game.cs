@@ -74,3 +74,24 @@ static class Game
             .Select(p => p[0] + " " + p[1].Trim()).ToArray();
     }
 }
+
+static class Shooting
+{
+    /// <summary> Taps the birds on screen until the HUD's kills reach the count or time runs out </summary>
+    public static void Kill(int count, float seconds = 120)
+    {
+        var bm = Game.Get<BirdsManager>("BirdsManager");
+        for (float t = 0; t < seconds && bm.allKilledBirds < count; t += 0.1f)
+        {
+            foreach (var at in Game.Birds())
+            {
+                var xy = Array.ConvertAll(at.Split(' '), float.Parse);
+                if (xy[0] > 0 && xy[0] < 1280 && xy[1] > 0 && xy[1] < 720 && bm.allKilledBirds < count)
+                {
+                    Game.Run("tap " + at);
+                }
+            }
+            Game.Run("wait 0.1");
+        }
+    }
+}
