@@ -7,7 +7,7 @@ using System;
 
 public class WebServices : MonoBehaviour
 {
-    private const string SERVICE_URL = "https://www.scores.example/Services/Score.asmx/";
+    private static string SERVICE_URL { get { return Environment.GetEnvironmentVariable("SCORES_URL") ?? "https://www.scores.example/Services/Score.asmx/"; } }
     private const string GAME_SYMBOL = "BH2";
     private const string GAME_KEY = "YOUR_GAME_KEY";
     private const int SCORE_VESRSION = 1;

@@ -17,8 +17,9 @@ static class Game
     public static string Data;
 
     /// <summary> Starts at scene Start; a nickname skips SetNick </summary>
-    public static void Start(string nick = null, string data = null, string culture = "en-US")
+    public static void Start(string nick = null, string data = null, string culture = "en-US", string scoresUrl = null)
     {
+        Environment.SetEnvironmentVariable("SCORES_URL", scoresUrl);
         Data = data ?? Directory.CreateTempSubdirectory("game").FullName;
         Environment.SetEnvironmentVariable("GAME_DATA", Data);
         Environment.SetEnvironmentVariable("GAME_SEED", "3");
