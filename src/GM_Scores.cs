@@ -91,6 +91,9 @@ public class GM_Scores : MonoBehaviour
                 scoresManager.listType = Dictionaries.ScoreListType.ALL;
                 break;
             case Dictionaries.ScoreListType.ALL:
+                scoresManager.listType = Dictionaries.ScoreListType.MY;
+                break;
+            case Dictionaries.ScoreListType.MY:
                 scoresManager.listType = Dictionaries.ScoreListType.WEEK;
                 break;
         }

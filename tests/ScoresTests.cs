@@ -132,3 +132,23 @@ public class ScoresTests : IDisposable
         Assert.DoesNotContain("bestVal", screen);
     }
 }
+
+public class MyListTests
+{
+    [Fact]
+    public void TheListSwitchReachesThePlayersOwnListAndComesBack()
+    {
+        Game.Play(0);
+        Shooting.Kill(1);
+        Game.Run("wait 60");
+        var score = Game.Get<BirdsManager>("BirdsManager").score;
+        Game.Run("press _GM BackToMenu", "wait 1", "press _GM OpenScoresScene", "wait 1");
+        Game.Run("press _GM SwitchList", "wait 0.1", "press _GM SwitchList", "wait 0.1", "press _GM SwitchList", "wait 0.1");
+        var screen = Game.Show();
+        Assert.Contains("listLab: \"My\"", screen);
+        Assert.Contains("ScoreRow(Clone)/nickLab: \"Bob\"", screen);
+        Assert.Contains("ScoreRow(Clone)/scoreLab: \"" + score + "\"", screen);
+        Game.Run("press _GM SwitchList", "wait 0.1");
+        Assert.Contains("listLab: \"Last 7 days\"", Game.Show());
+    }
+}
