@@ -178,7 +178,7 @@ public class RulesTests
         Game.Play(0);
         var panel = Game.Get<GM_Game>("_GM").pauseHud.GetComponent<HudPanel>();
         panel.Show();
-        Assert.True(panel.gameObject.activeSelf);
+        Assert.True(panel.gameObject.activeInHierarchy);
         Assert.Equal(2, panel.transform.localScale.x);
         Game.Run("wait 0.2");
         Assert.Equal(1.5f, panel.transform.localScale.x, 1);
@@ -186,9 +186,9 @@ public class RulesTests
         Assert.Equal(1, panel.transform.localScale.x);
         panel.Hide();
         Game.Run("wait 0.3");
-        Assert.True(panel.gameObject.activeSelf);
+        Assert.True(panel.gameObject.activeInHierarchy);
         Game.Run("wait 0.2");
-        Assert.False(panel.gameObject.activeSelf);
+        Assert.False(panel.gameObject.activeInHierarchy);
     }
 
     [Fact]
@@ -201,9 +201,9 @@ public class RulesTests
         Assert.Equal("damage2", actor.skin.sprite.name);
         for (int i = 0; i < 7; i++) actor.Hit(new Vector3());
         Assert.Equal("damage0", actor.skin.sprite.name);
-        Assert.True(actor.skin.gameObject.activeSelf);
+        Assert.True(actor.skin.gameObject.activeInHierarchy);
         actor.Hit(new Vector3());
-        Assert.False(actor.skin.gameObject.activeSelf);
+        Assert.False(actor.skin.gameObject.activeInHierarchy);
     }
 
     [Fact]

@@ -4,7 +4,6 @@
  * nothing.
  */
 using System;
-using System.Collections.Generic;
 
 namespace UnityEngine.Advertisements
 {
@@ -20,10 +19,8 @@ namespace GoogleMobileAds.Api
     {
         public class Builder
         {
-            readonly List<string> keywords = new List<string>();
-
             public Builder AddTestDevice(string deviceId) { return this; }
-            public Builder AddKeyword(string keyword) { keywords.Add(keyword); return this; }
+            public Builder AddKeyword(string keyword) { return this; }
             public Builder TagForChildDirectedTreatment(bool tag) { return this; }
             public Builder AddExtra(string key, string value) { return this; }
             public AdRequest Build() { return new AdRequest(); }
@@ -43,7 +40,6 @@ namespace GoogleMobileAds.Api
 
     public class AdFailedToLoadEventArgs : EventArgs
     {
-        public string Message;
     }
 
     public class CustomNativeEventArgs : EventArgs
