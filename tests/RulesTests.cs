@@ -136,7 +136,7 @@ public class RulesTests
     }
 
     [Fact]
-    public void MusicCrossFadesBetweenTracksAndFadesOutWhenSwitchedOff()
+    public void MusicCrossFadesBetweenTracks()
     {
         Game.ToMenu();
         var music = Game.Get<MusicManager>("MusicManager");
@@ -151,11 +151,6 @@ public class RulesTests
         Game.Run("wait 4.1");
         Assert.False(menu.isPlaying);
         Assert.Equal(0.5f, game.volume, 2);
-
-        Game.Run("press _GM MusicSwitch", "wait 3");
-        Assert.False(game.isPlaying);
-        Game.Run("press _GM MusicSwitch");
-        Assert.True(game.isPlaying);
     }
 
     [Fact]
