@@ -54,16 +54,17 @@ public static class Player
                 Engine.Frame();
                 return;
             case "press":
-                if (Find(words[1]) == null) return;
+                var target = Find(words[1]);
+                if (target == null) return;
                 var button = new GameObject("Button").AddComponent<UIButton>();
-                button.target = Find(words[1]);
+                button.target = target;
                 button.Message = words[2];
                 button.Value = string.Join(" ", words.Skip(3));
                 button.Click();
                 UnityEngine.Object.Destroy(button.gameObject);
                 return;
             case "type":
-                var field = Find(words[1]) == null ? null : Find(words[1]).GetComponent<InputField>();
+                var field = Find(words[1])?.GetComponent<InputField>();
                 if (field != null) field.text = string.Join(" ", words.Skip(2));
                 return;
             case "background":
