@@ -61,7 +61,7 @@ namespace UnityEngine
             {
                 building = false;
             }
-            foreach (var o in objects.ToList()) AwakeTree(o);
+            foreach (var c in objects.ToList().SelectMany(o => o.components.ToList())) Awake(c);
         }
 
         /// <summary> Marks a built object and its children as an asset: no messages, not found </summary>
@@ -232,21 +232,22 @@ namespace UnityEngine
             if (obj == null) return;
             if (obj is Component c)
             {
-                if (c.awoken) Call(c, "OnDestroy");
-                c.destroyed = true;
+                Finish(c);
                 c.gameObject.components.Remove(c);
                 return;
             }
             var go = (GameObject)obj;
             foreach (var t in go.transform.children.ToList()) DestroyNow(t.gameObject);
-            foreach (var comp in go.components.ToList())
-            {
-                if (comp.awoken) Call(comp, "OnDestroy");
-                comp.destroyed = true;
-            }
+            foreach (var comp in go.components.ToList()) Finish(comp);
             go.destroyed = true;
             if (go.transform.parent != null) go.transform.parent.children.Remove(go.transform);
             objects.Remove(go);
+        }
+
+        static void Finish(Component c)
+        {
+            if (c.awoken) Call(c, "OnDestroy");
+            c.destroyed = true;
         }
 
         /// <summary> Destroys every object that is not kept across loads, then builds the scene </summary>
