@@ -119,6 +119,8 @@ public static class Player
             if (input != null) parts.Add("input \"" + input.text + "\"");
             if (image != null && image.sprite != null) parts.Add("image " + image.sprite.name);
             if (image != null && image.fillAmount < 1) parts.Add(FormattableString.Invariant($"fill {image.fillAmount:0.##}"));
+            var alpha = image != null ? image.color.a : text != null ? text.color.a : 1;
+            if (alpha < 1) parts.Add(FormattableString.Invariant($"alpha {alpha:0.##}"));
             if (sprite != null && sprite.sprite != null) parts.Add("sprite " + sprite.sprite.name);
             if (collider != null && camera != null)
             {

@@ -53,6 +53,7 @@ public static class Scenes
         Picture("logoImg", canvas);
         Picture("ralnezo", canvas);
         Picture("black", canvas);
+        Picture("tapImg", canvas).AddComponent<BlinkImage>();
         Sound("logoSud", null);
         Obj("_GM", null, typeof(GM_Start));
 

@@ -12,6 +12,10 @@ public class MenuTests
     public void TheStartScreenPlaysMenuMusicAndGoesToSetNickAfterTenSecondsOrATap()
     {
         Game.Start();
+        var tap = Game.Get<UnityEngine.UI.Image>("tapImg");
+        var alpha = tap.color.a;
+        Game.Run("wait 0.1");
+        Assert.NotEqual(alpha, tap.color.a);
         Assert.Contains("MusicManager/MENU: playing MENU", Game.Say("wait 1", "show"));
         Assert.Contains("scene Start", Game.Say("wait 9", "show"));
         Assert.Contains("scene SetNick", Game.Say("wait 1", "show"));
