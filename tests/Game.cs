@@ -16,10 +16,11 @@ static class Game
     public static StringWriter Output;
     public static string Data;
 
-    /// <summary> Starts at scene Start; a nickname skips SetNick </summary>
+    /// <summary> Starts at scene Start; a nickname skips SetNick. Without a scores service the game
+    /// is pointed at a loopback port where none listens, never at the address the code names </summary>
     public static void Start(string nick = null, string data = null, string culture = "en-US", string scoresUrl = null)
     {
-        Environment.SetEnvironmentVariable("SCORES_URL", scoresUrl);
+        Environment.SetEnvironmentVariable("SCORES_URL", scoresUrl ?? "http://127.0.0.1:9/Services/Score.asmx/");
         Data = data ?? Directory.CreateTempSubdirectory("game").FullName;
         Environment.SetEnvironmentVariable("GAME_DATA", Data);
         Environment.SetEnvironmentVariable("GAME_SEED", "3");

@@ -121,7 +121,7 @@ public class ScoresTests : IDisposable
         server.Stop();
         Game.Run("press _GM SwitchList", "wait 0.1");
         Assert.Contains("offlineLab: \"offline\"", Game.Show());
-        Game.Start("Bob");
+        Game.Start("Bob", scoresUrl: url);
         Game.Run("tap 1 1", "wait 1", "press _GM OpenScoresScene", "wait 1");
         var screen = Game.Show();
         Assert.Contains("offlineLab: \"offline\"", screen);
