@@ -12,7 +12,7 @@ public class Bird: MonoBehaviour {
 	public float speed = 0.04f;
 	public float rotationSpeed = 10f;
 	public float onScreenTimer = 7f;
-	private float soundPlayTimer = Random.Range(0f, 4f);
+	private float soundPlayTimer;
 
 	public bool sinusMove = false;
 	public bool teleport = false;
@@ -66,6 +66,7 @@ public class Bird: MonoBehaviour {
 		//Get initial change duration
 		//Get initial spawn postion
 		changeDirectionTimer = Random.Range (2f, 6f);
+		soundPlayTimer = Random.Range (0f, 4f);
 
 		Vector3 p= transform.parent.position;
 		switch (Random.Range(0,4)) {

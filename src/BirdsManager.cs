@@ -74,7 +74,7 @@ public class BirdsManager: MonoBehaviour {
 			}
 			
 			if (birdStarted < birdCount) {
-				for (int i = 0; i < (birdOnScreen - temp); ++i) {
+				for (int i = 0; i < (birdOnScreen - temp) && birdStarted < birdCount; ++i) {
 					Transform e= null;
 					int tWave= ((int)gameMode == 0)?wave:99;
 					float f= 0f;

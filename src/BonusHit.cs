@@ -45,7 +45,7 @@ public class BonusHit : MonoBehaviour{
 			float t = (timer-0.5f) / 0.3f;
 			transform.localScale = Vector3.Lerp(new Vector3(1f, 1f, 1f), new Vector3(0.2f, 0.2f, 0.2f), t);
 			text.color = Color.Lerp(colorA, colorB, t);
-			shadow.effectColor = Color.Lerp(new Color(0f, 0f, 0f, 1f), new Color(0f, 0f, 0f, 2f), t);
+			shadow.effectColor = Color.Lerp(new Color(0f, 0f, 0f, 1f), new Color(0f, 0f, 0f, 0f), t);
 		} else {
 			Destroy(gameObject);
 		}

@@ -25,7 +25,7 @@ public class Duck: MonoBehaviour {
 	private float validCameraX;
 	private float timer = 0f;
 
-	private float speed = 0.04f;
+	private float speed = 2.4f;
 	private int points = 150;
 	private float hitTimer = 0.7f;
 
@@ -86,7 +86,7 @@ public class Duck: MonoBehaviour {
 
 		} else {
 			timer += Time.deltaTime;	
-			transform.position = transform.position + (Vector3)direction * speed; 
+			transform.position = transform.position + (Vector3)direction * speed * Time.deltaTime; 
 			if (transform.position.y > (boundTop + 3f)) {
 				Destroy(this.gameObject);
 			}

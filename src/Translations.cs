@@ -52,7 +52,7 @@ public class Translations : object
             {"STATISTICS_BEST" ,    new Translation(){ EN = "best:",         PL = "najlepszy:",            ZH = "",         JA = "最高：", DE = "das beste:"}},
             {"GAME_NOW_CASH" ,    new Translation(){ EN = "You have:",         PL = "Posiadasz:",            ZH = "",         JA = "所有物：", DE = "Du hast:"}},
             {"OK" ,    new Translation(){ EN = "OK",         PL = "OK",            ZH = "",         JA = "良い", DE = "ok "}},
-            {"GAME_HIGHTSCORE" ,    new Translation(){ EN = "rekord",         PL = "record",            ZH = "",         JA = "記録", DE = "record "}},
+            {"GAME_HIGHTSCORE" ,    new Translation(){ EN = "record",         PL = "rekord",            ZH = "",         JA = "記録", DE = "record "}},
             {"BACK_TO_GAME" ,    new Translation(){ EN = "Back to game",         PL = "Powrót do gry",            ZH = "",         JA = "",  DE = "Zurück zum Spiel"}},
             {"MENU_DIFFICULT" ,    new Translation(){ EN = "SELECT DIFFICULTY MODE",         PL = "WYBIERZ TRYB TRUDNOŚCI",            ZH = "",         JA = "",  DE = "SELECT DIFFICULTY MODE"}},
             {"MENU_DIFFICULT_EASY" ,    new Translation(){ EN = "Easy",         PL = "Łatwy",            ZH = "",         JA = "",  DE = "Einfach"}},

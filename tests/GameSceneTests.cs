@@ -35,15 +35,27 @@ public class GameSceneTests
         foreach (var n in new[] { 2, 3 })
         {
             Game.Run("wait 2");
-            var birds = Engine.Objects.Select(o => o.GetComponent<Bird>()).Where(b => b != null && !b.isHit).Take(n).ToList();
-            Assert.Equal(n, birds.Count);
-            foreach (var b in birds) b.transform.position = new Vector3(0, 0, 0);
+            var birds = Engine.Objects.Select(o => o.GetComponent<Bird>()).Where(b => b != null && !b.isHit).ToList();
+            Assert.True(birds.Count >= n);
+            foreach (var b in birds) b.transform.position = new Vector3(birds.IndexOf(b) < n ? 0 : 6, 0, 0);
             Game.Run("tap 640 360");
         }
         Assert.Equal(1, bm.bonus2);
         Assert.Equal(1, bm.bonus3);
         Assert.Contains("bonusHit3(Clone): \"TRIPLE HIT\"", Game.Show());
         Assert.Equal(5, bm.killedBirds);
+    }
+
+    [Fact]
+    public void ADoubleHitAtTheWavesEndStartsNoBirdBeyondItsCount()
+    {
+        Game.Play(0);
+        var bm = Game.Get<BirdsManager>("BirdsManager");
+        for (int i = 0; i < 600 && bm.birdStarted < bm.birdCount - 1; i++) Game.Run("wait 0.1");
+        foreach (var b in Engine.Objects.Select(o => o.GetComponent<Bird>()).Where(b => b != null && !b.isHit)) b.transform.position = new Vector3(0, 0, 0);
+        Game.Run("tap 640 360", "wait 0.1");
+        Assert.Equal(2, bm.killedBirds);
+        Assert.Contains("leftLab: \"10 / 10\"", Game.Show());
     }
 
     [Fact]
