@@ -224,6 +224,10 @@ public class GM_Game : MonoBehaviour
         Application.CaptureScreenshot(fileName);
 
         string path = Path.Combine(Application.persistentDataPath, fileName);
+        while (!File.Exists(path))
+        {
+            yield return null;
+        }
 
         if (!Application.isEditor)
         {
@@ -240,7 +244,7 @@ public class GM_Game : MonoBehaviour
             intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_STREAM"), uriObject);
             intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_SUBJECT"), "Invaders Must Die");
 
-            intentObject.Call<AndroidJavaObject>("setType", "image/jpeg");
+            intentObject.Call<AndroidJavaObject>("setType", "image/png");
 
             AndroidJavaClass unity = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
             AndroidJavaObject currentActivity = unity.GetStatic<AndroidJavaObject>("currentActivity");

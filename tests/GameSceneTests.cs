@@ -187,7 +187,7 @@ public class GameSceneTests
         Assert.Single(Directory.GetFiles(Game.Data, "IMD-*.png"));
         Assert.Contains("android: android.content.Intent.ACTION_SEND()", said);
         Assert.Matches("android: android.net.Uri.parse\\(file://.*IMD-.*\\.png\\)", said);
-        Assert.Contains("android: android.content.Intent.setType(image/jpeg)", said);
+        Assert.Contains("android: android.content.Intent.setType(image/png)", said);
         Assert.Contains("android: com.unity3d.player.UnityPlayer.currentActivity.startActivity(android.content.Intent)", said);
         Assert.Contains("PauseHUD/PauseHUDTitle", Game.Show());
     }
