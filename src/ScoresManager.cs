@@ -25,7 +25,7 @@ public class ScoresManager : MonoBehaviour {
 	
 	public void LoadScoreData(){
 		if(loadingLab!=null){
-			loadingLab.gameObject.SetActive(true);
+			loadingLab.gameObject.SetActive(listType != Dictionaries.ScoreListType.MY);
 		}
 		if(offlineLab!=null){
 			offlineLab.gameObject.SetActive(false);
@@ -99,6 +99,10 @@ public class ScoresManager : MonoBehaviour {
 	}
 
 	private void SetScores(WebServices.ResultStatuses status, WebServices.WS_Content scores){
+		foreach(ScoreRow sr in scoreItems){
+			Destroy(sr.gameObject);
+		}
+		scoreItems = new List<ScoreRow>();
 		if(loadingLab!=null){
 			loadingLab.gameObject.SetActive(false);
 		}

@@ -74,10 +74,10 @@ public class WebServices : MonoBehaviour
         myForm.AddField("sortVal3", sortVal3);
 
         WWW www = new WWW(url, myForm);
-        StartCoroutine(GetGlobalScores_WaitForRequest(www));
+        StartCoroutine(GetGlobalScores_WaitForRequest(www, ret));
 
     }
-    IEnumerator GetGlobalScores_WaitForRequest(WWW www)
+    IEnumerator GetGlobalScores_WaitForRequest(WWW www, GlobalScoresEventHandler ret)
     {
         yield return www;
 
@@ -88,18 +88,18 @@ public class WebServices : MonoBehaviour
             doc.LoadXml(www.data);
 
             var node = doc["string"];
-            var content = node.InnerXml;
+            var content = node.InnerText;
 
             WS_Content list = JsonUtility.FromJson<WS_Content>(content);
 
             
-            GlobalScreEvent(ResultStatuses.SUCCESS, list);
+            ret(ResultStatuses.SUCCESS, list);
             GlobalScreEvent = null;
         }
         else
         {
             Debug.LogError("GetGlobalScores Error: " + www.error);
-            GlobalScreEvent(ResultStatuses.ERROR, null);
+            ret(ResultStatuses.ERROR, null);
         }
     }
 
@@ -116,9 +116,9 @@ public class WebServices : MonoBehaviour
         WWWForm myForm = new WWWForm();
         myForm.AddField("gameKey", GAME_KEY);
         myForm.AddField("version", SCORE_VESRSION);
-        myForm.AddField("value1", value1.ToString());
-        myForm.AddField("value2", value2.ToString());
-        myForm.AddField("value3", value3.ToString());
+        myForm.AddField("value1", value1.ToString(System.Globalization.CultureInfo.InvariantCulture));
+        myForm.AddField("value2", value2.ToString(System.Globalization.CultureInfo.InvariantCulture));
+        myForm.AddField("value3", value3.ToString(System.Globalization.CultureInfo.InvariantCulture));
         myForm.AddField("difficult", difficult);
         myForm.AddField("gameMode", gameMode);
         myForm.AddField("userKey", (string)GamePrefs.GetUserKey());

@@ -3,6 +3,7 @@
  * at it by SCORES_URL.
  */
 using System;
+using System.Globalization;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
@@ -102,6 +103,8 @@ public class ScoresTests : IDisposable
         Assert.Contains("listLab: \"Last 30 days\"", screen);
         Assert.Equal(new[] { "70", "50", "30" }, Regex.Matches(screen, "scoreLab: \"(\\d+)\"").Select(m => m.Groups[1].Value));
         Assert.Equal(Color.white.g, Game.Get<Text>("nickLab").color.g);
+        Game.Run("press _GM SwitchDifficult", "press _GM SwitchDifficult", "press _GM SwitchDifficult", "wait 0.1");
+        Assert.Equal(new[] { "70", "50", "30" }, Regex.Matches(Game.Show(), "scoreLab: \"(\\d+)\"").Select(m => m.Groups[1].Value));
         Game.Run("press _GM SwitchDifficult", "wait 0.1");
         screen = Game.Show();
         Assert.Contains("difficultLab: \"Hard\"", screen);
@@ -112,6 +115,16 @@ public class ScoresTests : IDisposable
         Assert.DoesNotContain("ScoreRow(Clone)", screen);
         Assert.DoesNotContain("offlineLab", screen);
         Assert.Contains("scene Menu", Game.Say("press _GM BackToMenu", "wait 1", "show"));
+    }
+
+    [Fact]
+    public void AFractionalTimeReachesTheServiceWhateverTheDevicesDecimalSeparator()
+    {
+        ToScores();
+        CultureInfo.CurrentCulture = new CultureInfo("pl-PL");
+        Game.Get<WebServices>("WebServices").AddScore(10, 12.5, 1, "NORMAL", "WAVES");
+        Game.Run("wait 0.1", "press _GM SwitchList", "wait 0.1");
+        Assert.Contains("timeLab: \"0:12:50\"", Game.Show());
     }
 
     [Fact]
@@ -146,6 +159,7 @@ public class MyListTests
         Game.Run("press _GM SwitchList", "wait 0.1", "press _GM SwitchList", "wait 0.1", "press _GM SwitchList", "wait 0.1");
         var screen = Game.Show();
         Assert.Contains("listLab: \"My\"", screen);
+        Assert.DoesNotContain("loadingLab", screen);
         Assert.Contains("ScoreRow(Clone)/nickLab: \"Bob\"", screen);
         Assert.Contains("ScoreRow(Clone)/scoreLab: \"" + score + "\"", screen);
         Game.Run("press _GM SwitchList", "wait 0.1");

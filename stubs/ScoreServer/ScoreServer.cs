@@ -121,10 +121,10 @@ public class ScoreServer
         return null;
     }
 
-    /// <summary> The client sends numbers in its own culture </summary>
+    /// <summary> Numbers come with a decimal point </summary>
     static double Number(string s)
     {
-        return double.Parse((s ?? "0").Replace(',', '.'), CultureInfo.InvariantCulture);
+        return double.Parse(s ?? "0", CultureInfo.InvariantCulture);
     }
 
     string List(NameValueCollection form)
