@@ -1,5 +1,5 @@
 /*
- * Jobs 6-10 and 13: the Game scene's modes, pause, end of wave, game over, share and scenery,
+ * The Game scene's modes, pause, end of wave, game over, share and scenery,
  * typed as a player would.
  */
 using System.IO;

@@ -1,5 +1,5 @@
 /*
- * Jobs 1-5: the start screen, the nickname, the menu's settings and navigation, the languages,
+ * The start screen, the nickname, the menu's settings and navigation, the languages,
  * typed as a player would.
  */
 using System.Text.RegularExpressions;

@@ -1,5 +1,5 @@
 /*
- * The rules that the jobs rest on, through the game's own scripts in the player's scenes.
+ * The rules that the game rests on, through the game's own scripts in the player's scenes.
  */
 using System;
 using System.IO;

@@ -1,6 +1,6 @@
 /*
- * Jobs 9, 11 and 12 online: the scores service stand-in started inside the test, the game pointed
- * at it by SCORES_URL.
+ * Game over, the score list and the online user: the scores service stand-in started inside
+ * the test, the game pointed at it by SCORES_URL.
  */
 using System;
 using System.Globalization;
