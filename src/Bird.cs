@@ -242,7 +242,7 @@ public class Bird: MonoBehaviour {
 			}
 			
 			gm.gameHud.Refresh();
-			Transform o= Instantiate(hitBirdEfect, transform.position, Quaternion.identity);
+			Instantiate(hitBirdEfect, transform.position, Quaternion.identity);
 			return true;
 		}
 		return false;
@@ -260,9 +260,7 @@ public class Bird: MonoBehaviour {
 
 	public void ShootHear(Vector3 p) {
 		if (fear) {
-			Vector3 temp = transform.position-p; 
-			Vector2 dir= (Vector2)temp;
-			RefreshRotation(dir);
+			RefreshRotation(transform.position - p);
 
 			acceleration = 1f;
 		}

@@ -100,7 +100,7 @@ public class Duck: MonoBehaviour {
 			sm.PlayBird();
 			gm.bm.score += points;
 			gm.gameHud.Refresh();
-			Transform o= Instantiate(hitBirdEfect, transform.position, Quaternion.identity);
+			Instantiate(hitBirdEfect, transform.position, Quaternion.identity);
 		}
 	}
 	

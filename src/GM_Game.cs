@@ -218,7 +218,6 @@ public class GM_Game : MonoBehaviour
 
         yield return new WaitForEndOfFrame();
 
-        string destination = Application.persistentDataPath + "/" + System.DateTime.Now.ToString("yyyy-MM-dd-HHmmss") + "s.png";
         string fileName = "IMD-" + System.DateTime.Now.ToString("yyyy-MM-dd-HHmmss") + ".png";
 
         Application.CaptureScreenshot(fileName);

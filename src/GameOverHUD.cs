@@ -48,7 +48,7 @@ public class GameOverHUD : MonoBehaviour {
 		bestUser.gameObject.SetActive (false);
 		bestFlag.gameObject.SetActive (false);
 
-		scoresManager.LoadBestScore (new WebServices.GlobalScoresEventHandler (SetBestScores));
+		scoresManager.LoadBestScore (SetBestScores);
 
 		if(gameMode == Dictionaries.GameMode.BIRDS_PER_WAVE){
 			waveVal.text = gm.bm.wave.ToString ();

@@ -117,12 +117,12 @@ public class ScoresManager : MonoBehaviour {
 
 	private void UpdateList(WebServices.WS_Content c){
 		content.localPosition = new Vector3();
-		content.sizeDelta = new Vector2(0.0f,(float)c.scores.Length*50.0f);
+		content.sizeDelta = new Vector2(0.0f,c.scores.Length*50.0f);
 		for(int i=0;i<c.scores.Length;i++){
 			WebServices.WS_Score score = c.scores[i];
-			ScoreRow scoreRow = (ScoreRow)Instantiate (scoreRowTemplate, new Vector3(), Quaternion.identity);
+			ScoreRow scoreRow = Instantiate (scoreRowTemplate, new Vector3(), Quaternion.identity);
 			scoreRow.transform.parent = content;
-			scoreRow.transform.localPosition = new Vector3(0.0f,(float)(-1*50*i - 25),0.0f);
+			scoreRow.transform.localPosition = new Vector3(0.0f,-1*50*i - 25,0.0f);
 			scoreRow.GetComponent<RectTransform>().offsetMax = new Vector2(0.0f,scoreRow.GetComponent<RectTransform>().offsetMax.y);
 			scoreRow.transform.localScale = new Vector3(1.0f,1.0f,1.0f);
 			scoreItems.Add(scoreRow);

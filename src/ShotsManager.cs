@@ -36,9 +36,9 @@ public class ShotsManager : MonoBehaviour {
 			return;
 		if (Input.GetMouseButtonDown (0)) {
 
-			Vector2 position = (Vector2)Camera.main.ScreenToWorldPoint(Input.mousePosition);
+			Vector2 position = Camera.main.ScreenToWorldPoint(Input.mousePosition);
 
-			Transform sh = Transform.Instantiate(pistolShotEfect, position ,Quaternion.identity) as Transform;
+			Transform sh = Transform.Instantiate(pistolShotEfect, position ,Quaternion.identity);
 			sh.parent = actorLayer;
 			
 			// The integer overload of Random.Range excludes its upper bound, so the values run
@@ -92,15 +92,15 @@ public class ShotsManager : MonoBehaviour {
 			// Exactly two kills gives bonus2, three gives bonus3, and four or more gives bonusM. A
 			// single kill gives no bonus.
 			if(koCount == 2){
-				Transform bon2 = Transform.Instantiate(bonusHit2, position +  new Vector2(0,0.5f), Quaternion.identity) as Transform;
+				Transform bon2 = Transform.Instantiate(bonusHit2, position +  new Vector2(0,0.5f), Quaternion.identity);
 				bon2.parent = gameHud;
 				gm.bm.bonus2++;
 			}else if(koCount == 3){
-				Transform bon3 = Transform.Instantiate(bonusHit3, position +  new Vector2(0,0.5f), Quaternion.identity) as Transform;
+				Transform bon3 = Transform.Instantiate(bonusHit3, position +  new Vector2(0,0.5f), Quaternion.identity);
 				bon3.parent = gameHud;
 				gm.bm.bonus3++;
 			}else if(koCount > 3){
-				Transform bon3 = Transform.Instantiate(bonusHitMulti, position +  new Vector2(0,0.5f), Quaternion.identity) as Transform;
+				Transform bon3 = Transform.Instantiate(bonusHitMulti, position +  new Vector2(0,0.5f), Quaternion.identity);
 				bon3.parent = gameHud;
 				gm.bm.bonusM++;
 			}

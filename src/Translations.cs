@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 
-public class Translations : object
+public class Translations
 {
     public class Translation
     {

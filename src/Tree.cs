@@ -17,7 +17,7 @@ public class Tree : MonoBehaviour
 		{
 			if(Random.Range(0f, 1f) > 0.1f)
 			{
-				var leaf = Instantiate(Leafs[Random.Range(0, Leafs.Length)], p.position, Quaternion.identity) as Transform;
+				var leaf = Instantiate(Leafs[Random.Range(0, Leafs.Length)], p.position, Quaternion.identity);
 				leaf.parent = transform;
 			}
 		}

@@ -60,7 +60,7 @@ public class WebServices : MonoBehaviour
         WWWForm myForm = new WWWForm();
         myForm.AddField("gameKey", GAME_KEY);
         myForm.AddField("version", SCORE_VESRSION);
-        myForm.AddField("userKey", (string)GamePrefs.GetUserKey());
+        myForm.AddField("userKey", GamePrefs.GetUserKey());
         myForm.AddField("top", top);
         myForm.AddField("language", language);
         myForm.AddField("difficult", difficult);
@@ -121,7 +121,7 @@ public class WebServices : MonoBehaviour
         myForm.AddField("value3", value3.ToString(System.Globalization.CultureInfo.InvariantCulture));
         myForm.AddField("difficult", difficult);
         myForm.AddField("gameMode", gameMode);
-        myForm.AddField("userKey", (string)GamePrefs.GetUserKey());
+        myForm.AddField("userKey", GamePrefs.GetUserKey());
         myForm.AddField("group1", group1);
         myForm.AddField("group2", group2);
         myForm.AddField("group3", group3);
@@ -190,7 +190,7 @@ public class WebServices : MonoBehaviour
         // Create the body of the request
         WWWForm myForm = new WWWForm();
         myForm.AddField("nick", GamePrefs.GetNickName());
-        myForm.AddField("userKey", (string)GamePrefs.GetUserKey());
+        myForm.AddField("userKey", GamePrefs.GetUserKey());
         myForm.AddField("deviceID", SystemInfo.deviceUniqueIdentifier);
 
         WWW www = new WWW(url, myForm);
