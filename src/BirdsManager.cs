@@ -76,7 +76,7 @@ public class BirdsManager: MonoBehaviour {
 			if (birdStarted < birdCount) {
 				for (int i = 0; i < (birdOnScreen - temp) && birdStarted < birdCount; ++i) {
 					Transform e= null;
-					int tWave= ((int)gameMode == 0)?wave:99;
+					int tWave= (gameMode == Dictionaries.GameMode.WAVES)?wave:99;
 					float f= 0f;
 
 
@@ -113,7 +113,7 @@ public class BirdsManager: MonoBehaviour {
 
 				}
 			} else if (temp <= 0) {
-				if ((int)gameMode == 0) {
+				if (gameMode == Dictionaries.GameMode.WAVES) {
 					if (killedBirds >= needToWin) {
 						Vector3 p= dog.transform.position; 
 						p.x = Random.Range(camera.transform.position.x-6f, camera.transform.position.x+5f);
@@ -198,7 +198,7 @@ public class BirdsManager: MonoBehaviour {
 		bonus3 = 0;
 		bonusM = 0;
 		
-		if ((int)gameMode == 0) {
+		if (gameMode == Dictionaries.GameMode.WAVES) {
 			NextWave(); 
 			gm.gameHud.RefreshWaveLab(1); 
 		} else if (gameMode == Dictionaries.GameMode.BBIRDS_100) {
