@@ -66,15 +66,15 @@ public class BirdsManager: MonoBehaviour {
 			}
 			timer2 += Time.deltaTime; 
 			
-			int temp= 0; //count not-hit-yet birds
+			int notHitBirds= 0; //count not-hit-yet birds
 			foreach (Bird e in birds) {
 				if (!e.isHit) {
-					temp++;
+					notHitBirds++;
 				}
 			}
 			
 			if (birdStarted < birdCount) {
-				for (int i = 0; i < (birdOnScreen - temp) && birdStarted < birdCount; ++i) {
+				for (int i = 0; i < (birdOnScreen - notHitBirds) && birdStarted < birdCount; ++i) {
 					Transform e= null;
 					int tWave= (gameMode == Dictionaries.GameMode.WAVES)?wave:99;
 					float f= 0f;
@@ -112,7 +112,7 @@ public class BirdsManager: MonoBehaviour {
 					gm.gameHud.Refresh();
 
 				}
-			} else if (temp <= 0) {
+			} else if (notHitBirds <= 0) {
 				if (gameMode == Dictionaries.GameMode.WAVES) {
 					if (killedBirds >= needToWin) {
 						Vector3 p= dog.transform.position; 

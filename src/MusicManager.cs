@@ -36,10 +36,10 @@ public class MusicManager : MonoBehaviour {
             instance = this;
         }
         DontDestroyOnLoad( this.gameObject );
-        Awake2();
+        InitTracks();
     }
 
-    private void Awake2() {
+    private void InitTracks() {
         musicPlay = new bool[ musicList.Length ];
         for( int i = 0; i < musicList.Length; i++ ) {
             AudioSource a = musicList[i];

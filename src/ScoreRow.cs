@@ -63,9 +63,9 @@ public class ScoreRow : MonoBehaviour {
 		
 		// The three parts are whole minutes, remaining whole seconds and hundredths. For example,
 		// 90.5 gives 1, 30 and 50, shown as "1:30:50".
-		int hurs = (int)(time/60);
-		int min = (int)(time%60);
-		int msec = (int)((time*100)%100);
-		return hurs + ":" + ((min<10)? "0"+min : min.ToString()) + ":" + ((msec<10)? "0"+msec : msec.ToString());
+		int minutes = (int)(time/60);
+		int seconds = (int)(time%60);
+		int centiseconds = (int)((time*100)%100);
+		return minutes + ":" + ((seconds<10)? "0"+seconds : seconds.ToString()) + ":" + ((centiseconds<10)? "0"+centiseconds : centiseconds.ToString());
 	}
 }

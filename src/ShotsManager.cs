@@ -100,8 +100,8 @@ public class ShotsManager : MonoBehaviour {
 				bon3.parent = gameHud;
 				gm.bm.bonus3++;
 			}else if(koCount > 3){
-				Transform bon3 = Transform.Instantiate(bonusHitMulti, position +  new Vector2(0,0.5f), Quaternion.identity);
-				bon3.parent = gameHud;
+				Transform bonM = Transform.Instantiate(bonusHitMulti, position +  new Vector2(0,0.5f), Quaternion.identity);
+				bonM.parent = gameHud;
 				gm.bm.bonusM++;
 			}
 			
