@@ -43,7 +43,7 @@ public class BirdsManager: MonoBehaviour {
 
 	void Awake() {
 		gameMode = GamePrefs.GetGameMode ();
-		difficult = GamePrefs.GetDiffcult ();
+		difficult = GamePrefs.GetDifficult ();
 	}
 	
 	// Use this for initialization

@@ -46,7 +46,7 @@ public class Cloud: MonoBehaviour {
 		}
 	}
 	
-	public void SetPasue(bool b) {
+	public void SetPause(bool b) {
 		isPause = b;
 	}
 

@@ -131,7 +131,7 @@ public class GM_Game : MonoBehaviour
         bm.SetPause(p);
         foreach (var c in clouds)
         {
-            c.SetPasue(p);
+            c.SetPause(p);
         }
     }
 
@@ -183,15 +183,15 @@ public class GM_Game : MonoBehaviour
 
         if (GamePrefs.GetGameMode() == Dictionaries.GameMode.WAVES || GamePrefs.GetGameMode() == Dictionaries.GameMode.TIME_FOR_BIRDS)
         {
-            scoresManager.AddScore(bm.score, bm.timer, bm.wave, GamePrefs.GetGameMode(), GamePrefs.GetDiffcult());
+            scoresManager.AddScore(bm.score, bm.timer, bm.wave, GamePrefs.GetGameMode(), GamePrefs.GetDifficult());
         }
         else
         {
-            scoresManager.AddScore(bm.score, bm.timer2, bm.wave, GamePrefs.GetGameMode(), GamePrefs.GetDiffcult());
+            scoresManager.AddScore(bm.score, bm.timer2, bm.wave, GamePrefs.GetGameMode(), GamePrefs.GetDifficult());
         }
     }
 
-    public string GetTimteFormat(float t)
+    public string GetTimeFormat(float t)
     {
         if (t < 0)
             t = 0;

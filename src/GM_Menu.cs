@@ -124,16 +124,16 @@ public class GM_Menu : MonoBehaviour
 
     public void ScreenDifficultMode()
     {
-        switch (GamePrefs.GetDiffcult())
+        switch (GamePrefs.GetDifficult())
         {
             case Dictionaries.DifficultMode.EASY:
-                GamePrefs.SetDiffcult(Dictionaries.DifficultMode.NORMAL);
+                GamePrefs.SetDifficult(Dictionaries.DifficultMode.NORMAL);
                 break;
             case Dictionaries.DifficultMode.NORMAL:
-                GamePrefs.SetDiffcult(Dictionaries.DifficultMode.HARD);
+                GamePrefs.SetDifficult(Dictionaries.DifficultMode.HARD);
                 break;
             case Dictionaries.DifficultMode.HARD:
-                GamePrefs.SetDiffcult(Dictionaries.DifficultMode.EASY);
+                GamePrefs.SetDifficult(Dictionaries.DifficultMode.EASY);
                 break;
         }
 
@@ -159,9 +159,9 @@ public class GM_Menu : MonoBehaviour
                 break;
         }
 
-        difficultEasy.SetActive(GamePrefs.GetDiffcult() == Dictionaries.DifficultMode.EASY);
-        difficultNormal.SetActive(GamePrefs.GetDiffcult() == Dictionaries.DifficultMode.NORMAL);
-        difficultHard.SetActive(GamePrefs.GetDiffcult() == Dictionaries.DifficultMode.HARD);
+        difficultEasy.SetActive(GamePrefs.GetDifficult() == Dictionaries.DifficultMode.EASY);
+        difficultNormal.SetActive(GamePrefs.GetDifficult() == Dictionaries.DifficultMode.NORMAL);
+        difficultHard.SetActive(GamePrefs.GetDifficult() == Dictionaries.DifficultMode.HARD);
     }
 
     // audio

@@ -28,7 +28,7 @@ public class GM_Start : MonoBehaviour
         musicManager = GameObject.Find("MusicManager").GetComponent<MusicManager>();
         musicManager.Play("MENU", 1f);
         GamePrefs.SetCanShowRalnezoAdInMenu(true);
-        GamePrefs.SetDiffcult(Dictionaries.DifficultMode.NORMAL);
+        GamePrefs.SetDifficult(Dictionaries.DifficultMode.NORMAL);
     }
 
     // Update is called once per frame

@@ -65,17 +65,17 @@ public class GameHUD : MonoBehaviour {
 			leftLab.text = String.Empty;
 			rightLab.text = gm.bm.killedBirds + " / " + gm.bm.birdCount;
 			center1Lab.text = String.Empty;
-			center2Lab.text = gm.GetTimteFormat (gm.bm.timer);
+			center2Lab.text = gm.GetTimeFormat (gm.bm.timer);
 		}else if(gameMode == Dictionaries.GameMode.TIME_FOR_BIRDS){
 			leftLab.text = gm.bm.score.ToString();
 			rightLab.text = gm.bm.killedBirds.ToString();
 			center1Lab.text = String.Empty;
-			center2Lab.text = gm.GetTimteFormat (gm.bm.timer);
+			center2Lab.text = gm.GetTimeFormat (gm.bm.timer);
 		}else if(gameMode == Dictionaries.GameMode.PASSING_TIME){
 			leftLab.text = gm.bm.score.ToString();
 			rightLab.text = gm.bm.killedBirds.ToString();
 			center1Lab.text = String.Empty;
-			center2Lab.text = gm.GetTimteFormat (gm.bm.timer);
+			center2Lab.text = gm.GetTimeFormat (gm.bm.timer);
 		}
 	}
 

@@ -60,7 +60,7 @@ public class GameOverHUD : MonoBehaviour {
 			waveVal.text = String.Empty;
 			scoreLab.gameObject.SetActive(false);
 			timeLab.gameObject.SetActive(true);
-			scoreVal.text = gm.GetTimteFormat (gm.bm.timer);
+			scoreVal.text = gm.GetTimeFormat (gm.bm.timer);
 		}else if(gameMode == Dictionaries.GameMode.TIME_FOR_BIRDS){
 			waveLab.gameObject.SetActive(false);
 			waveVal.text = String.Empty;
@@ -111,7 +111,7 @@ public class GameOverHUD : MonoBehaviour {
 		}
 
 		// The difficulty value is appended to a key prefix to find its translated name.
-		difficultVal.text = Translations.GetTranslationByKey("MENU_DIFFICULT_" + GamePrefs.GetDiffcult());
+		difficultVal.text = Translations.GetTranslationByKey("MENU_DIFFICULT_" + GamePrefs.GetDifficult());
 
 	}
 
@@ -139,7 +139,7 @@ public class GameOverHUD : MonoBehaviour {
 			// The hundred-bird mode shows the time held in value2. Other modes show value1,
 			// truncated to an int.
 			if(gameMode == Dictionaries.GameMode.BBIRDS_100){
-				bestVal.text = gm.GetTimteFormat((float)scores.scores[0].value2);
+				bestVal.text = gm.GetTimeFormat((float)scores.scores[0].value2);
 			}else{
 				bestVal.text = ((int)scores.scores[0].value1).ToString();
 			}

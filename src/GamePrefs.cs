@@ -28,8 +28,8 @@ public class GamePrefs : MonoBehaviour {
     /// <summary> Aktualni game mod </summary>
     private static string GAME_MODE_PREFS = "GAME_MODE_PREFS";
     /// <summary>
-    /// Holds 0, 1 or 2 for EASY, NORMAL and HARD, written by SetDiffcult and decoded by
-    /// GetDiffcult.
+    /// Holds 0, 1 or 2 for EASY, NORMAL and HARD, written by SetDifficult and decoded by
+    /// GetDifficult.
     /// </summary>
     private static string DIFFICULT_MODE_PREFS = "DIFFICULT_MODE_PREFS";
 
@@ -80,7 +80,7 @@ public class GamePrefs : MonoBehaviour {
     }
 
     /// <summary> Vrací nebo detekuje obtížnost </summary>
-    public static Dictionaries.DifficultMode GetDiffcult() {
+    public static Dictionaries.DifficultMode GetDifficult() {
         // A missing key reads as 0, and any value other than 1 or 2 also falls through, so EASY is
         // both the default and the fallback for out-of-range numbers.
         int prefs = PlayerPrefs.GetInt( DIFFICULT_MODE_PREFS );
@@ -93,7 +93,7 @@ public class GamePrefs : MonoBehaviour {
     }
 
     /// <summary> Nastavuji pouzivané nastavení </summary>
-    public static void SetDiffcult( Dictionaries.DifficultMode d ) {
+    public static void SetDifficult( Dictionaries.DifficultMode d ) {
         int prefs = 0;
         if( d == Dictionaries.DifficultMode.HARD ) {
             prefs = 2;

@@ -53,9 +53,9 @@ public class ScoresManager : MonoBehaviour {
 
 	public void LoadBestScore(WebServices.GlobalScoresEventHandler ret){
 		if(GamePrefs.GetGameMode() == Dictionaries.GameMode.BBIRDS_100){
-			ws.GetGlobalScores(ret, 1, string.Empty, GamePrefs.GetDiffcult().ToString(), GamePrefs.GetGameMode().ToString(), string.Empty, string.Empty, string.Empty, (int)Dictionaries.ScoreListType.WEEK, 2, -1, 3);
+			ws.GetGlobalScores(ret, 1, string.Empty, GamePrefs.GetDifficult().ToString(), GamePrefs.GetGameMode().ToString(), string.Empty, string.Empty, string.Empty, (int)Dictionaries.ScoreListType.WEEK, 2, -1, 3);
 		}else{
-			ws.GetGlobalScores(ret, 1, string.Empty, GamePrefs.GetDiffcult().ToString(), GamePrefs.GetGameMode().ToString(), string.Empty, string.Empty, string.Empty, (int)Dictionaries.ScoreListType.WEEK, 1, 2, 3);
+			ws.GetGlobalScores(ret, 1, string.Empty, GamePrefs.GetDifficult().ToString(), GamePrefs.GetGameMode().ToString(), string.Empty, string.Empty, string.Empty, (int)Dictionaries.ScoreListType.WEEK, 1, 2, 3);
 		}
 	}
 

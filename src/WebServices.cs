@@ -10,7 +10,7 @@ public class WebServices : MonoBehaviour
     private static string SERVICE_URL { get { return Environment.GetEnvironmentVariable("SCORES_URL") ?? "https://www.scores.example/Services/Score.asmx/"; } }
     private const string GAME_SYMBOL = "BH2";
     private const string GAME_KEY = "YOUR_GAME_KEY";
-    private const int SCORE_VESRSION = 1;
+    private const int SCORE_VERSION = 1;
     
 	// Use this for initialization
 	void Start()
@@ -47,19 +47,19 @@ public class WebServices : MonoBehaviour
     }
 
     public delegate void GlobalScoresEventHandler(ResultStatuses status, WS_Content scores);
-    public event GlobalScoresEventHandler GlobalScreEvent;
+    public event GlobalScoresEventHandler GlobalScoresEvent;
 
     public void GetGlobalScores(GlobalScoresEventHandler ret, int top = 100, string language = "", string difficult = "", string gameMode = "", string group1 = "", string group2 = "", string group3 = "", int lastDays = 0, int sortVal1 = 1, int sortVal2 = 2, int sortVal3 = 3)
     {
-        GlobalScreEvent = null;
-        GlobalScreEvent += ret;
+        GlobalScoresEvent = null;
+        GlobalScoresEvent += ret;
 
         string url = SERVICE_URL + "GetScoresList";
 
         // Create the body of the request
         WWWForm myForm = new WWWForm();
         myForm.AddField("gameKey", GAME_KEY);
-        myForm.AddField("version", SCORE_VESRSION);
+        myForm.AddField("version", SCORE_VERSION);
         myForm.AddField("userKey", GamePrefs.GetUserKey());
         myForm.AddField("top", top);
         myForm.AddField("language", language);
@@ -94,7 +94,7 @@ public class WebServices : MonoBehaviour
 
             
             ret(ResultStatuses.SUCCESS, list);
-            GlobalScreEvent = null;
+            GlobalScoresEvent = null;
         }
         else
         {
@@ -115,7 +115,7 @@ public class WebServices : MonoBehaviour
         // Create the body of the request
         WWWForm myForm = new WWWForm();
         myForm.AddField("gameKey", GAME_KEY);
-        myForm.AddField("version", SCORE_VESRSION);
+        myForm.AddField("version", SCORE_VERSION);
         myForm.AddField("value1", value1.ToString(System.Globalization.CultureInfo.InvariantCulture));
         myForm.AddField("value2", value2.ToString(System.Globalization.CultureInfo.InvariantCulture));
         myForm.AddField("value3", value3.ToString(System.Globalization.CultureInfo.InvariantCulture));

@@ -20,9 +20,9 @@ public class RulesTests
         Assert.Equal(-1, PlayerPrefs.GetInt("SOUNDS_PREFS"));
         Assert.False(GamePrefs.CanPlaySounds());
         PlayerPrefs.SetInt("DIFFICULT_MODE_PREFS", 7);
-        Assert.Equal(Dictionaries.DifficultMode.EASY, GamePrefs.GetDiffcult());
-        GamePrefs.SetDiffcult(Dictionaries.DifficultMode.HARD);
-        Assert.Equal(Dictionaries.DifficultMode.HARD, GamePrefs.GetDiffcult());
+        Assert.Equal(Dictionaries.DifficultMode.EASY, GamePrefs.GetDifficult());
+        GamePrefs.SetDifficult(Dictionaries.DifficultMode.HARD);
+        Assert.Equal(Dictionaries.DifficultMode.HARD, GamePrefs.GetDifficult());
         GamePrefs.AddKills(3);
         GamePrefs.AddKills(2);
         GamePrefs.AddGameTime(1.5f);
@@ -106,9 +106,9 @@ public class RulesTests
     {
         Game.Play(0);
         var gm = Game.Get<GM_Game>("_GM");
-        Assert.Equal("1:30:50", gm.GetTimteFormat(90.5f));
-        Assert.Equal("0:05:07", gm.GetTimteFormat(5.07f));
-        Assert.Equal("0:00:00", gm.GetTimteFormat(-3));
+        Assert.Equal("1:30:50", gm.GetTimeFormat(90.5f));
+        Assert.Equal("0:05:07", gm.GetTimeFormat(5.07f));
+        Assert.Equal("0:00:00", gm.GetTimeFormat(-3));
     }
 
     [Fact]
