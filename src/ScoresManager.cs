@@ -30,10 +30,7 @@ public class ScoresManager : MonoBehaviour {
 		if(offlineLab!=null){
 			offlineLab.gameObject.SetActive(false);
 		}
-		foreach(ScoreRow sr in scoreItems){
-			Destroy(sr.gameObject);
-		}
-		scoreItems = new List<ScoreRow>();
+		ClearScoreRows();
 		string difficultStr = (difficult == Dictionaries.DifficultMode.NONE) ? string.Empty : difficult.ToString();
 		string gameModeStr = (gameMode == Dictionaries.GameMode.NONE) ? string.Empty : gameMode.ToString();
 
@@ -98,11 +95,15 @@ public class ScoresManager : MonoBehaviour {
 		UpdateList(content);
 	}
 
-	private void SetScores(WebServices.ResultStatuses status, WebServices.WS_Content scores){
+	private void ClearScoreRows(){
 		foreach(ScoreRow sr in scoreItems){
 			Destroy(sr.gameObject);
 		}
 		scoreItems = new List<ScoreRow>();
+	}
+
+	private void SetScores(WebServices.ResultStatuses status, WebServices.WS_Content scores){
+		ClearScoreRows();
 		if(loadingLab!=null){
 			loadingLab.gameObject.SetActive(false);
 		}
