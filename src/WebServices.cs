@@ -47,13 +47,9 @@ public class WebServices : MonoBehaviour
     }
 
     public delegate void GlobalScoresEventHandler(ResultStatuses status, WS_Content scores);
-    public event GlobalScoresEventHandler GlobalScoresEvent;
 
     public void GetGlobalScores(GlobalScoresEventHandler ret, int top = 100, string language = "", string difficult = "", string gameMode = "", string group1 = "", string group2 = "", string group3 = "", int lastDays = 0, int sortVal1 = 1, int sortVal2 = 2, int sortVal3 = 3)
     {
-        GlobalScoresEvent = null;
-        GlobalScoresEvent += ret;
-
         string url = SERVICE_URL + "GetScoresList";
 
         // Create the body of the request
@@ -94,7 +90,6 @@ public class WebServices : MonoBehaviour
 
             
             ret(ResultStatuses.SUCCESS, list);
-            GlobalScoresEvent = null;
         }
         else
         {
